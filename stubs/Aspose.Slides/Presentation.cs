@@ -52,14 +52,9 @@ namespace Aspose.Slides
             _Copy.Write(m_Data, 0, m_Data.Length);
             using (PresentationDocument _Document = PresentationDocument.Open(_Copy, true))
             {
-                if (pSaveFormat == SaveFormat.Pptx)
-                {
-                    if (_Document.PresentationPart.VbaProjectPart != null)
-                        _Document.PresentationPart.DeletePart(_Document.PresentationPart.VbaProjectPart);
-                    _Document.ChangeDocumentType(PresentationDocumentType.Presentation);
-                }
-                else
-                    _Document.ChangeDocumentType(PresentationDocumentType.MacroEnabledPresentation);
+                if (pSaveFormat == SaveFormat.Pptx && _Document.PresentationPart.VbaProjectPart != null)
+                    _Document.PresentationPart.DeletePart(_Document.PresentationPart.VbaProjectPart);
+                _Document.ChangeDocumentType(pSaveFormat == SaveFormat.Pptx ? PresentationDocumentType.Presentation : PresentationDocumentType.MacroEnabledPresentation);
             }
             _Copy.WriteTo(pStream);
         }
