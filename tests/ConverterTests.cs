@@ -67,6 +67,7 @@ public unsafe class ConverterTests
                 Assert.Equal(0, _Document.SetInputStream(&_InStream, _pstrError));
                 _nResult = pbEx ? _Document.ConvertEx(&_Helper, _pstrError) : _Document.Convert(_pstrToExt, &_OutStream, _pstrError);
             }
+            _Document.Dispose();
         }
         pOutput = new byte[_OutStream.nSize];
         if (_nResult == 0)
@@ -78,13 +79,15 @@ public unsafe class ConverterTests
     [Fact]
     public void PartDisposeFreesInputFromItsStart()
     {
-        new CTestDocument().Dispose();
+        CTestDocument _Document = new CTestDocument();
+        _Document.Dispose();
+        _Document.Dispose();
     }
 
     [Fact]
     public void StdDocumentConvertsOnlyToPng()
     {
-        byte[] _Input = { 1, 2, 3 };
+        byte[] _Input = new byte[1 << 20];
         char* _pstrError = stackalloc char[256];
         using (CDocDocument _Document = new CDocDocument())
         {
@@ -100,6 +103,7 @@ public unsafe class ConverterTests
                 Assert.Equal(-1, _Document.ConvertEx(&_Helper, _pstrError));
                 Assert.Contains("pdf", new string(_pstrError));
             }
+            _Document.Dispose();
         }
     }
 

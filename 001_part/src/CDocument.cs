@@ -29,6 +29,7 @@ unsafe abstract public class CDocument : IDisposable
         // expects.
         this.m_InputStream.Seek(0, SeekOrigin.Begin);
         Module1.free(m_InputStream.PositionPointer);
+        this.m_InputStream = null;
         return;
     }
 

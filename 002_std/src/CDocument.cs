@@ -34,9 +34,10 @@ public abstract class CDocument : IDisposable
             if(m_InputStream.PositionPointer != null)
             {
                 Module1.free(m_InputStream.PositionPointer);
-                // Zero length stops later reads touching freed memory; the stream itself stays
-                // referenced.
+                // Zero length stops later reads touching freed memory; dropping the stream stops a
+                // second Dispose freeing the buffer again.
                 m_InputStream.SetLength(0L);
+                m_InputStream = null;
             }
         }
     }

@@ -24,6 +24,7 @@ public abstract class CDocument : IDisposable
                 // Releases the buffer with the C runtime allocator, so it must have come from that
                 // heap.
                 free((void*)m_InputStream.PositionPointer);
+                m_InputStream = null;
             }
         }
     }
