@@ -12,9 +12,9 @@ public abstract class CDocument : IDisposable
     [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     private static extern unsafe void free(void* ptr);
 
-    protected virtual unsafe void Dispose(bool s)
+    protected virtual unsafe void Dispose(bool disposing)
     {
-        if (s)
+        if (disposing)
         {
             if (m_InputStream != null)
             {

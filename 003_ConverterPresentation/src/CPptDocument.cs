@@ -60,9 +60,9 @@ public partial class CPptDocument : CDocument
     {
         return -1;
     }
-    protected override void Dispose(bool s)
+    protected override void Dispose(bool disposing)
     {
-        if (s)
+        if (disposing)
         {
             try
             {
