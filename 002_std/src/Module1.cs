@@ -9,13 +9,13 @@ internal static class Module1
     [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     public static extern unsafe void* malloc(UIntPtr size);
 
-    public static unsafe void xp(std.Handle* s, std.Handle* t)
+    public static unsafe void CopyHandle(std.Handle* pDestination, std.Handle* pSource)
     {
-        *s = *t;
+        *pDestination = *pSource;
     }
 
-    public static unsafe void xq(std.ValueRef* s, std.ValueRef* t)
+    public static unsafe void TransferValueRef(std.ValueRef* pDestination, std.ValueRef* pSource)
     {
-        *s = *t;
+        *pDestination = *pSource;
     }
 }

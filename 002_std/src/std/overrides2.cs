@@ -10,10 +10,10 @@ namespace std
     internal struct Handle
     {
         [SpecialName]
-        public static unsafe void CopyFrom(Handle* s, Handle* t)
+        public static unsafe void CopyFrom(Handle* pDestination, Handle* pSource)
         {
-            // Argument order is passed through unchanged to xp.
-            Module1.xp(s, t);
+            // Argument order is passed through unchanged to CopyHandle.
+            Module1.CopyHandle(pDestination, pSource);
         }
     }
 
@@ -21,9 +21,9 @@ namespace std
     internal struct ValueRef
     {
         [SpecialName]
-        public static unsafe void Transfer(ValueRef* s, ValueRef* t)
+        public static unsafe void Transfer(ValueRef* pDestination, ValueRef* pSource)
         {
-            Module1.xq(s, t);
+            Module1.TransferValueRef(pDestination, pSource);
         }
     }
 }
