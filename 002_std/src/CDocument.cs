@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 /// </summary>
 public abstract class CDocument : IDisposable
 {
-    protected unsafe UnmanagedMemoryStream m_InputStream;
+    protected UnmanagedMemoryStream m_InputStream;
 
     public abstract unsafe int SetInputStream(_sIFSStream* pInStream, char* pstrError);
 
@@ -19,7 +19,7 @@ public abstract class CDocument : IDisposable
     [return: MarshalAs(UnmanagedType.U1)]
     public abstract unsafe bool CanConvertTo(char* pstrToExt);
 
-    public unsafe CDocument()
+    public CDocument()
     {
         m_InputStream = null;
     }

@@ -23,7 +23,7 @@ public abstract class CDocument : IDisposable
                 m_InputStream.Seek(0, SeekOrigin.Begin);
                 // Releases the buffer with the C runtime allocator, so it must have come from that
                 // heap.
-                free((void*)m_InputStream.PositionPointer);
+                free(m_InputStream.PositionPointer);
                 m_InputStream = null;
             }
         }

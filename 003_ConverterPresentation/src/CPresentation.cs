@@ -33,21 +33,19 @@ internal class CReflectionObjWrapper
     public object InvokeMethod(string pstrFuncName, object[] pArgs)
     {
         object _ret = null;
-        object dyn_object = mObject;
         // Calls on a wrapper without an object return null.
-        if (dyn_object != null)
+        if (mObject != null)
         {
-            _ret = dyn_object.GetType().InvokeMember(pstrFuncName, BindingFlags.InvokeMethod, null, dyn_object, pArgs);
+            _ret = mObject.GetType().InvokeMember(pstrFuncName, BindingFlags.InvokeMethod, null, mObject, pArgs);
         }
         return _ret;
     }
     public object GetProperty(string pstrPropertyName)
     {
         object _ret = null;
-        object dyn_object = mObject;
-        if (dyn_object != null)
+        if (mObject != null)
         {
-            _ret = dyn_object.GetType().InvokeMember(pstrPropertyName, BindingFlags.GetProperty, null, dyn_object, null);
+            _ret = mObject.GetType().InvokeMember(pstrPropertyName, BindingFlags.GetProperty, null, mObject, null);
         }
         return _ret;
     }
